@@ -1,8 +1,8 @@
 using System.Windows;
 using DralaRia.Models;
 using DralaRia.Models.Communicate;
-using DralaRia.ViewModels.VmSimpleMonitor;
-using DralaRia.ViewModels.VmPrinterRegistration;
+using static DralaRia.ViewModels.VmSimpleMonitor;
+using static DralaRia.ViewModels.VmPrinterRegistration;
 using DralaRia.Views;
 
 namespace DralaRia 

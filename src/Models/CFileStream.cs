@@ -4,7 +4,7 @@ using System.Linq;
 using System.Xml.Linq;
 using System.Windows.Media;
 using DralaRia.Models.Communicate;
-using DralaRia.ViewModels.VmSimpleMonitor;
+using static DralaRia.ViewModels.VmSimpleMonitor;
 using System.Windows;
 
 namespace DralaRia.Models
@@ -270,6 +270,8 @@ namespace DralaRia.Models
 
         public static void LogCondition(string condition)
         {
+            Directory.CreateDirectory(DirectryPath);
+            File.AppendAllText(LogFilePath, $"{DateTime.Now:yyyy/MM/dd HH:mm:ss} {condition}{Environment.NewLine}");
         }
     }
 }

@@ -11,7 +11,6 @@ using DralaRia.Models;
 using DralaRia.Models.Information;
 using DralaRia.Views;
 using DralaRia.ViewModels;
-using DralaRia.Models.Printer;
 
 namespace DralaRia.ViewModels
 {

@@ -3,11 +3,9 @@ using System.Collections.Generic;
 using System.Windows.Input;
 using System.Windows.Media;
 using Livet.Commands;
-using DralaRia.Models.Definition;
 using DralaRia.Models.Information;
 using DralaRia.Views;
 using Livet.EventListeners;
-using DralaRia.Models.Definition.PrinterStatus;
 using Livet;
 
 namespace DralaRia.ViewModels
@@ -219,11 +217,13 @@ namespace DralaRia.ViewModels
             this.CompositeDisposable.Add(
                 new PropertyChangedEventListener(ControllerInfo.Controller)
                 {
-                    () => ControllerInfo.Controller.SimpleMonitorRedraw,
-                    (sender, e) =>
                     {
-                        // Initialization
-                        Update();
+                        () => ControllerInfo.Controller.SimpleMonitorRedraw,
+                        (sender, e) =>
+                        {
+                            // Initialization
+                            Update();
+                        }
                     }
                 }
             );

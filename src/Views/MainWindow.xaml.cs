@@ -2,8 +2,6 @@ using System.Threading.Tasks;
 using System.Windows;
 using System.Windows.Controls;
 using DralaRia.Properties;
-using DralaRia.Common;
-using DralaRia.Models.Nsa;
 using DralaRia.Models.Thread;
 using DralaRia.ViewModels;
 using DralaRia.Models;

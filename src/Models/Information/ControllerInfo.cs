@@ -1,7 +1,6 @@
 using Livet;
 using Livet.Messaging;
 using Livet.EventListeners;
-using Livet.Messaging.IO;
 using Livet.Messaging.Windows;
 using System;
 using System.Collections.Generic;
@@ -10,7 +9,6 @@ using System.Windows.Threading;
 using System.Windows;
 using System.Windows.Controls;
 using DralaRia.Models.Thread;
-using DralaRia.Models.Printer;
 
 namespace DralaRia.Models.Information
 {
