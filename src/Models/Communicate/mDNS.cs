@@ -849,7 +849,7 @@ namespace DralaRia.Models.Communicate
                 // reach the single receiver.
                 receiver.Client.SetSocketOption(SocketOptionLevel.IP, SocketOptionName.AddMembership, new MulticastOption(MDNS_ADDRESS_Ipv4, ip));
 
-                IPEndPoint senderEndpoint = new IPEndPoint(Ip4List[0], MDNS_PORT);
+                IPEndPoint senderEndpoint = new IPEndPoint(ip, MDNS_PORT);
                 UdpClient sender = new UdpClient(AddressFamily.InterNetwork);
                 sender.Client.SetSocketOption(SocketOptionLevel.Socket, SocketOptionName.SendTimeout, send_timeout);
                 sender.Client.SetSocketOption(SocketOptionLevel.Socket, SocketOptionName.ReuseAddress, true);
