@@ -1,6 +1,6 @@
 // Stand-in for Livet's messaging (Livet is not served by the package registry): only what
 // DralaRia calls, written from its callers. Real Livet hands messages to XAML triggers; here a
-// view subscribes to InteractionMessenger.Raised in its code-behind.
+// window subscribes to InteractionMessenger.Raised through DralaRia's Views/WindowMessages.cs.
 using System;
 
 namespace Livet.Messaging
