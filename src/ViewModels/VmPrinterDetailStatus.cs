@@ -121,8 +121,8 @@ namespace DralaRia.ViewModels
             IPAddress = ControllerInfo.Controller.Printers[ID].IPAddress;
             FirmwareVersion = ControllerInfo.Controller.Printers[ID].PickupVER();
             SerialNumber = ControllerInfo.Controller.Printers[ID].PickupSID();
-            // Slot count is read once here. InkInfo gets exactly one entry per slot, and
-            // UpdateStatus relies on that to index InkInfo by slot.
+            // Slot count is read here, and again with the model in UpdateStatus. InkInfo gets
+            // exactly one entry per slot, and UpdateStatus relies on that to index InkInfo by slot.
             SlotNum = ControllerInfo.Controller.Printers[ID].PickupSlotNum();
 
             for (int slot = 0; slot < SlotNum; slot++)
@@ -135,8 +135,9 @@ namespace DralaRia.ViewModels
 
         private void UpdateStatus()
         {
-            // Identity fields are re-read only while the model name is still empty, i.e. the
-            // printer had no model yet when this window was created. Once filled, they stay fixed.
+            // Identity fields and ink slots are re-read only while the model name is still empty,
+            // i.e. the printer had no model yet when this window was created. Once filled, they
+            // stay fixed.
             if (PrinterType == string.Empty)
             {
                 Nickname = ControllerInfo.Controller.Printers[ID].Nickname;
@@ -146,6 +147,16 @@ namespace DralaRia.ViewModels
                 IPAddress = ControllerInfo.Controller.Printers[ID].IPAddress;
                 FirmwareVersion = ControllerInfo.Controller.Printers[ID].PickupVER();
                 SerialNumber = ControllerInfo.Controller.Printers[ID].PickupSID();
+                // The slot count comes with the model, so the ink slots are built again here, in a
+                // new list that the view is told to show.
+                var inkInfo = new List<VmInkInformation>();
+                for (int slot = 0; slot < ControllerInfo.Controller.Printers[ID].PickupSlotNum(); slot++)
+                {
+                    inkInfo.Add(new VmInkInformation(ControllerInfo.Controller.Printers[ID].PickupInkColor(slot)));
+                }
+                InkInfo = inkInfo;
+                SlotNum = inkInfo.Count;
+                RaisePropertyChanged(() => InkInfo);
             }
             // Resets the flag so the updater can raise it again for the next refresh.
             ControllerInfo.Controller.Updater[ID].DetailStatus = false;

@@ -531,7 +531,10 @@ namespace DralaRia.ViewModels
                 }
             }
                 ControllerInfo.Controller.Printers[ID].Nickname = Nickname;
-                ControllerInfo.Controller.Printers[ID].IPAddress = Port;
+                RegisteredPrinter[ID].Nickname = Nickname;
+                // The address is stored as AddPrinter and Connect normalise it.
+                string ipaddress;
+                ControllerInfo.Controller.Printers[ID].IPAddress = IPAddressRemoveZero(Port, out ipaddress) ? ipaddress : Port;
                 // The loop waits for the device ID update to complete before the dialog closes.
                 ControllerInfo.Controller.Printers[ID].m_resultUpdateDeviceID = Task.Run(()=>{return ControllerInfo.Controller.Printers[ID].UpdateDeviceID();} );
                 while(!ControllerInfo.Controller.Printers[ID].m_resultUpdateDeviceID.IsCompleted){}
@@ -739,7 +742,11 @@ namespace DralaRia.ViewModels
             // Hiding the placeholder also sets Apply to the OK state, which is already off after
             // Port was cleared.
             NewPrinterList.IsVisible = false;
-            PrinterList.Add(NewPrinterList);
+            // A page closed in new-printer mode with no printer registered keeps the placeholder.
+            if (!PrinterList.Contains(NewPrinterList))
+            {
+                PrinterList.Add(NewPrinterList);
+            }
             // SelectingPrinter still holds the previous ID at this point, so this selection goes
             // through ChangeSelectPrinter's pending-new branch and deselects the old item.
             // SelectingPrinter is cleared only afterwards.
@@ -772,6 +779,7 @@ namespace DralaRia.ViewModels
             else
             {
                 IsNewPrinter = false;
+                NewPrinterList.IsSelected = false;
                 PrinterList.Remove(NewPrinterList);
             }
 
@@ -960,9 +968,9 @@ namespace DralaRia.ViewModels
         private void PrinterListUp()
         {
             // IDList and PrinterList must hold the same printers at the same indexes, because both
-            // are swapped by position. The first entry cannot move up.
+            // are swapped by position. The first entry cannot move up, nor can a pending new printer.
             int index = ControllerInfo.Controller.IDList.IndexOf(ID);
-            if (index == 0)
+            if (index <= 0)
             {
                 return;
             }
@@ -978,8 +986,8 @@ namespace DralaRia.ViewModels
         private void PrinterListDown()
         {
             int index = ControllerInfo.Controller.IDList.IndexOf(ID);
-            // The last entry cannot move down.
-            if (index == ControllerInfo.Controller.IDList.Count - 1)
+            // The last entry cannot move down, nor can a pending new printer.
+            if (index < 0 || index == ControllerInfo.Controller.IDList.Count - 1)
             {
                 return;
             }

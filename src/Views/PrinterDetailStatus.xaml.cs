@@ -22,6 +22,13 @@ namespace DralaRia.Views
             DataContext = m_viewModel;
             // InkInfo is a field, which a binding cannot read.
             InkList.ItemsSource = m_viewModel.InkInfo;
+            // The view model builds a new InkInfo when the printer first reports its model; its
+            // notification comes on the polling thread.
+            m_viewModel.PropertyChanged += (sender, e) =>
+            {
+                if (e.PropertyName == nameof(m_viewModel.InkInfo))
+                    Dispatcher.BeginInvoke(new Action(() => InkList.ItemsSource = m_viewModel.InkInfo));
+            };
         }
 
         /// <summary>

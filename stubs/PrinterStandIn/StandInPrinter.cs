@@ -6,7 +6,8 @@
 //   (0x82 hi lo), as the printers write them. Any other OID gets error-status noSuchName.
 // - multicast DNS (optional): a query for _printer._tcp.local, sent from the printer's own
 //   network (/24), gets a response with a PTR to the instance name, a TXT record with usb_MFG and
-//   usb_MDL and an A record with the SNMP address.
+//   usb_MDL and an A record with the SNMP address; if asked, the response repeats the question
+//   first, as some printers' responses do.
 using System;
 using System.Collections.Generic;
 using System.IO;
@@ -42,12 +43,12 @@ namespace PrinterStandIn
         /// <summary>
         /// Starts answering the printer search on the interface that holds interfaceAddress.
         /// </summary>
-        public void AnnounceMdns(IPAddress interfaceAddress, string instance, string maker, string model)
+        public void AnnounceMdns(IPAddress interfaceAddress, string instance, string maker, string model, bool repeatQuestion = false)
         {
             var listener = Open(new IPEndPoint(IPAddress.Any, MdnsPort));
             listener.JoinMulticastGroup(MdnsGroup, interfaceAddress);
             var sender = Open(new IPEndPoint(interfaceAddress, MdnsPort));
-            byte[] response = MdnsResponse(instance, maker, model);
+            byte[] response = MdnsResponse(instance, maker, model, repeatQuestion);
             byte[] ownNetwork = interfaceAddress.GetAddressBytes();
             Serve(listener, (data, from) =>
             {
@@ -174,7 +175,7 @@ namespace PrinterStandIn
             return string.Equals(string.Join(".", labels), "_printer._tcp.local", StringComparison.OrdinalIgnoreCase);
         }
 
-        private byte[] MdnsResponse(string instance, string maker, string model)
+        private byte[] MdnsResponse(string instance, string maker, string model, bool repeatQuestion)
         {
             string service = "_printer._tcp.local";
             string name = instance + "." + service;
@@ -186,8 +187,10 @@ namespace PrinterStandIn
                 txt.Write(bytes, 0, bytes.Length);
             }
             return Ber.Concat(
-                // ID 0, flags 0x8400 (response, authoritative), no question, three answers.
-                new byte[] { 0, 0, 0x84, 0x00, 0, 0, 0, 3, 0, 0, 0, 0 },
+                // ID 0, flags 0x8400 (response, authoritative), the question if repeated (type ANY,
+                // class IN), three answers.
+                new byte[] { 0, 0, 0x84, 0x00, 0, (byte)(repeatQuestion ? 1 : 0), 0, 3, 0, 0, 0, 0 },
+                repeatQuestion ? Ber.Concat(DnsName(service), new byte[] { 0, 255, 0, 1 }) : new byte[0],
                 DnsRecord(service, 12, 0x0001, DnsName(name)),
                 DnsRecord(name, 16, 0x8001, txt.ToArray()),
                 DnsRecord(instance + ".local", 1, 0x8001, m_address.GetAddressBytes()));

@@ -37,5 +37,22 @@ namespace DralaRia.Tests
                 Assert.Equal(slot0Remain, printer.PickupInkRemain(0));
             }
         }
+
+        /// <summary>
+        /// Cartridges that only some families take: an LEC2 violet and a VG TR2 green in slot 0.
+        /// </summary>
+        [Theory]
+        [InlineData("LEC2-640-violet", "VI")]
+        [InlineData("VG-640-green", "GR")]
+        public async Task RareCartridgeColoursAreNamed(string reply, string slot0Color)
+        {
+            using (var standIn = new TestPrinter("127.0.0.32", reply))
+            {
+                var printer = new PrinterCommunicate(reply, standIn.Address, "");
+
+                Assert.True(await printer.UpdateDeviceID());
+                Assert.Equal(slot0Color, printer.PickupInkColor(0));
+            }
+        }
     }
 }

@@ -1,5 +1,7 @@
+using System.Linq;
 using System.Threading.Tasks;
 using DralaRia.Models.Communicate;
+using DralaRia.ViewModels;
 using Xunit;
 
 namespace DralaRia.Tests
@@ -27,6 +29,36 @@ namespace DralaRia.Tests
                 Assert.Equal(-3, await controller.RegistrationPrinter.ConnectRegstration("New printer", "127.0.0.23"));
 
                 Assert.Equal(-4, await controller.RegistrationPrinter.ConnectRegstration("New printer", unknown.Address));
+            }
+        }
+
+        /// <summary>
+        /// Up and Down leave the printer order as it is while a new printer is being entered.
+        /// </summary>
+        [Fact]
+        public void UpAndDownSkipANewPrinter()
+        {
+            var controller = ControllerCommunicate.Controller;
+            var page = VmPrinterRegistration.VMPrinterRegistration;
+            string id = page.ID;
+            Assert.True(controller.AddPrinter("MoveFirst", "First", "", ""));
+            Assert.True(controller.AddPrinter("MoveSecond", "Second", "", ""));
+            try
+            {
+                page.IsNewPrinter = true;
+                page.ID = "MoveNew";
+                var order = controller.IDList.ToList();
+
+                page.ListUpCommand.Execute(null);
+                page.ListDownCommand.Execute(null);
+                Assert.Equal(order, controller.IDList);
+            }
+            finally
+            {
+                page.IsNewPrinter = false;
+                page.ID = id;
+                controller.RemovePrinter("MoveFirst");
+                controller.RemovePrinter("MoveSecond");
             }
         }
     }

@@ -20,14 +20,18 @@ namespace DralaRia.Tests
         }
 
         /// <summary>
-        /// A GET fails with -1 for an address that does not parse and when nothing answers.
+        /// A GET fails with -1 for an address that does not parse and when nothing answers, and
+        /// leaves no socket open.
         /// </summary>
         [Fact]
         public void SnmpGetFails()
         {
             var response = new byte[1024];
+            int sockets = TestPrinter.UdpSockets();
             Assert.Equal(-1, SNMP.get(response, "printer.local", "get", "1.3.6.1.4.1.25816.3.2.1.1", 300, 300, ""));
             Assert.Equal(-1, SNMP.get(response, "127.0.0.99", "get", "1.3.6.1.4.1.25816.3.2.1.1", 300, 300, ""));
+            // A poll of an earlier test may still be closing its own.
+            Assert.True(TestPrinter.UdpSockets() <= sockets);
         }
 
         /// <summary>

@@ -31,7 +31,8 @@ namespace DralaRia.Tests
 
         /// <summary>
         /// Of two printers announcing themselves on two networks, the one of the maker is listed,
-        /// and a registered printer with its domain name takes its address.
+        /// though its responses repeat the question, and a registered printer with its domain name
+        /// takes its address. The search leaves no socket on the multicast DNS port.
         /// </summary>
         [Fact]
         public void SearchListsTheMakersPrinters()
@@ -42,7 +43,7 @@ namespace DralaRia.Tests
             using (var ours = new TestPrinter("127.0.0.42", "VG-640"))
             {
                 other.StandIn.AnnounceMdns(IPAddress.Parse(hosts[0]), "Other", "Other Maker", "XP-100");
-                ours.StandIn.AnnounceMdns(IPAddress.Parse(hosts[1]), "Lobby VG", "Welsalio DG", "VG-640");
+                ours.StandIn.AnnounceMdns(IPAddress.Parse(hosts[1]), "Lobby VG", "Welsalio DG", "VG-640", true);
                 Assert.True(controller.AddPrinter("SearchLobby", "Lobby", "0.0.0.0", "Lobby VG._printer._tcp.local"));
                 try
                 {
@@ -59,6 +60,7 @@ namespace DralaRia.Tests
                     controller.RemovePrinter("SearchLobby");
                 }
             }
+            Assert.Equal(0, TestPrinter.UdpSockets(5353));
         }
     }
 }

@@ -1,6 +1,7 @@
 using System;
 using System.Diagnostics;
 using System.IO;
+using System.Linq;
 using System.Net;
 using System.Threading;
 using PrinterStandIn;
@@ -45,6 +46,15 @@ namespace DralaRia.Tests
         {
             StandIn.Dispose();
             File.Delete(m_file);
+        }
+
+        /// <summary>
+        /// The UDP sockets bound in this network namespace, all of them or those on one local port.
+        /// </summary>
+        public static int UdpSockets(int port = -1)
+        {
+            return File.ReadAllLines("/proc/net/udp").Skip(1).Count(line => port < 0
+                || line.Split(new[] { ' ' }, StringSplitOptions.RemoveEmptyEntries)[1].EndsWith(":" + port.ToString("X4")));
         }
 
         public static void WaitUntil(Func<bool> condition, string what, int seconds = 30)

@@ -81,47 +81,50 @@ namespace DralaRia.Models.Communicate
             // for a bad address.
             int fSendPacketBufferLength = MakeSnmpSendPacket(sendPacket, request, mibstring, community);
 
-            var fSocket = new Socket(AddressFamily.InterNetwork, SocketType.Dgram, ProtocolType.Udp);
-            fSocket.SetSocketOption(SocketOptionLevel.Socket, SocketOptionName.SendTimeout, sendtimeout);
-            fSocket.SetSocketOption(SocketOptionLevel.Socket, SocketOptionName.ReceiveTimeout, recvtimeout);
+            // The socket is closed on every way out of the exchange.
+            using (var fSocket = new Socket(AddressFamily.InterNetwork, SocketType.Dgram, ProtocolType.Udp))
+            {
+                fSocket.SetSocketOption(SocketOptionLevel.Socket, SocketOptionName.SendTimeout, sendtimeout);
+                fSocket.SetSocketOption(SocketOptionLevel.Socket, SocketOptionName.ReceiveTimeout, recvtimeout);
 
-            try
-            {
-                fIPAddress = IPAddress.Parse(ipAddress);
-            }
-            catch (Exception)
-            {
-                sendPacket[0] = 0xFF;
-                return -1;
-            }
-            fEndPoint = new IPEndPoint(fIPAddress, SNMP_PORT);
-            fRemote = fEndPoint;
+                try
+                {
+                    fIPAddress = IPAddress.Parse(ipAddress);
+                }
+                catch (Exception)
+                {
+                    sendPacket[0] = 0xFF;
+                    return -1;
+                }
+                fEndPoint = new IPEndPoint(fIPAddress, SNMP_PORT);
+                fRemote = fEndPoint;
 
-            try
-            {
-                fSocket.SendTo(sendPacket, fSendPacketBufferLength, SocketFlags.None, fEndPoint);
-            }
-            catch (SocketException)
-            {
-                sendPacket[0] = 0xFF;
-                return -1;
-            }
+                try
+                {
+                    fSocket.SendTo(sendPacket, fSendPacketBufferLength, SocketFlags.None, fEndPoint);
+                }
+                catch (SocketException)
+                {
+                    sendPacket[0] = 0xFF;
+                    return -1;
+                }
 
-            int fReceivedLength = 0;
-            try
-            {
-                // Blocks up to recvtimeout. A timeout, or a reply longer than response, raises
-                // SocketException and the method returns -1.
-                fReceivedLength = fSocket.ReceiveFrom(response, ref fRemote);
+                int fReceivedLength = 0;
+                try
+                {
+                    // Blocks up to recvtimeout. A timeout, or a reply longer than response, raises
+                    // SocketException and the method returns -1.
+                    fReceivedLength = fSocket.ReceiveFrom(response, ref fRemote);
                 
-            }
-            catch(SocketException)
-            {
-                sendPacket[0] = 0xFF;
-                return -1;
-            }
+                }
+                catch(SocketException)
+                {
+                    sendPacket[0] = 0xFF;
+                    return -1;
+                }
 
-            return fReceivedLength;
+                return fReceivedLength;
+            }
         }
 
 

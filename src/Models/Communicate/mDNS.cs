@@ -362,7 +362,7 @@ namespace DralaRia.Models.Communicate
                 for(int i_qd = 0; i_qd < qdcount; i_qd++)
                 {
                     string question_domain_name = getDomainName(receive_data.Value, ref offset);
-                    if(question_domain_name == null || receive_data.Value.Length < offset + 5)
+                    if(question_domain_name == null || receive_data.Value.Length < offset + 4)
                     {
                         malformed = true;
                         break;
@@ -374,7 +374,8 @@ namespace DralaRia.Models.Communicate
                     Byte unicast = receive_data.Value[offset + 1];
                     offset += 2;
 
-                    int question_length = receive_data.Value[offset++];
+                    // A question has no data length and no data after its type and class.
+                    int question_length = 0;
 
                     DNSRecordItemBase item = DNSRecordItemBase.AnalysisPacket(question_domain_name, question_type, receive_data.Value, offset, question_length);
                     bool dup = false;
@@ -385,7 +386,7 @@ namespace DralaRia.Models.Communicate
                             dup = true;
                         }
                     }
-                    if( ! dup)
+                    if( ! dup && item != null)
                     {
                         itemHolder.ItemList.Add(item);
                     }
@@ -816,6 +817,7 @@ namespace DralaRia.Models.Communicate
             NetworkInterface[] Interfaces = NetworkInterface.GetAllNetworkInterfaces();
             if(Interfaces == null || 1 > Interfaces.Length)
             {
+                receiver.Close();
                 return -1;
             }
 
@@ -893,17 +895,18 @@ namespace DralaRia.Models.Communicate
 
             foreach(UdpClient sender in senders)//全ネットワークアダプタへ向けて送信するために順次実施
             {
-                // Each send runs on its own task, which closes its socket afterwards. These tasks
-                // are not awaited.
+                // Each send runs on its own task, with its own copy of the query, and closes its
+                // socket afterwards. These tasks are not awaited.
+                byte[] adapter_packet = (byte[])send_packet.Clone();
                 System.Threading.Tasks.Task.Run(() =>
                 {
                     try
                     {
-                        sender.Send(send_packet, mDNSlen, mDNSEndpoint);//パケット送信
+                        sender.Send(adapter_packet, mDNSlen, mDNSEndpoint);//パケット送信
                     }
                     catch(System.Net.Sockets.SocketException)
                     {
-                        send_packet[0] = 0xff;//送信失敗したアダプタのデータを無効化する。
+                        adapter_packet[0] = 0xff;//送信失敗したアダプタのデータを無効化する。
                     }
 
                     sender.Client.SetSocketOption(SocketOptionLevel.IP, SocketOptionName.DropMembership, new MulticastOption(MDNS_ADDRESS_Ipv4));
@@ -919,6 +922,7 @@ namespace DralaRia.Models.Communicate
             {
                 receiver.Client.SetSocketOption(SocketOptionLevel.IP, SocketOptionName.DropMembership, new MulticastOption(MDNS_ADDRESS_Ipv4, ip));
             }
+            receiver.Close();
 
             // Parsing runs after group membership is dropped, on the packets gathered during the
             // window.

@@ -172,22 +172,30 @@ namespace DralaRia.Models.Information
 
         public bool AddPrinter(string id, PrinterInfo printer)
         {
-            if (m_printers.ContainsKey(id))
-                return false;
-            // Both dictionaries gain the id together; RunLoop indexes m_updater by every printer
-            // key and would throw if one were missing.
-            m_printers.Add(id, printer);
-            m_updater.Add(id, new PrinterUpdate());
-            return base.AddPrinter(id, printer);
+            // RunLoop reads both dictionaries on the loop thread, so they change only under the
+            // lock of m_printers.
+            lock (m_printers)
+            {
+                if (m_printers.ContainsKey(id))
+                    return false;
+                // Both dictionaries gain the id together; RunLoop indexes m_updater by every printer
+                // key and would throw if one were missing.
+                m_printers.Add(id, printer);
+                m_updater.Add(id, new PrinterUpdate());
+                return base.AddPrinter(id, printer);
+            }
         }
 
         public override bool RemovePrinter(string id)
         {
-            if (!m_printers.ContainsKey(id))
-                return false;
-            m_printers.Remove(id);
-            m_updater.Remove(id);
-            return base.RemovePrinter(id);
+            lock (m_printers)
+            {
+                if (!m_printers.ContainsKey(id))
+                    return false;
+                m_printers.Remove(id);
+                m_updater.Remove(id);
+                return base.RemovePrinter(id);
+            }
         }
 
         public void PrinterRegistration(PrinterInfo printer)
@@ -205,20 +213,23 @@ namespace DralaRia.Models.Information
         /// </summary>
         protected override bool RunLoop()
         {
-            foreach (var item in m_printers)
+            lock (m_printers)
             {
-                if (item.Value.DeviceIDAnalysisDone == true)
+                foreach (var item in m_printers)
                 {
-                    item.Value.DeviceIDAnalysisDone = false;
-                    m_updater[item.Key].SimpleStatus = true;
-                    m_updater[item.Key].DetailStatus = true;
-                    m_updater[item.Key].Connection = true;
-                }
+                    if (item.Value.DeviceIDAnalysisDone == true)
+                    {
+                        item.Value.DeviceIDAnalysisDone = false;
+                        m_updater[item.Key].SimpleStatus = true;
+                        m_updater[item.Key].DetailStatus = true;
+                        m_updater[item.Key].Connection = true;
+                    }
 
-                if (item.Value.ConnectionFailed == true)
-                {
-                    item.Value.ConnectionFailed = false;
-                    m_updater[item.Key].Connection = false;
+                    if (item.Value.ConnectionFailed == true)
+                    {
+                        item.Value.ConnectionFailed = false;
+                        m_updater[item.Key].Connection = false;
+                    }
                 }
             }
 

@@ -2514,7 +2514,7 @@ namespace DralaRia.Models.Information
                     {
                         return ("GL");
                     }
-                    case "0D0F":
+                    case "0D0D":
                     {
                         return ("VI");
                     }
@@ -2572,7 +2572,7 @@ namespace DralaRia.Models.Information
                 // "ECO-UV4 4Color".
                 int Length = InkTypeArray.Length;
                 String InkTypeArrayName = "";
-                while(Length >= 2)
+                while(Length >= 4)
                 {
                     InkTypeArrayName += this.InkTypeArray2InkTypeName(InkTypeArray.Substring(0, 4));
                     InkTypeArray = InkTypeArray.Remove(0, 4);
@@ -5015,11 +5015,10 @@ namespace DralaRia.Models.Information
             /// <returns>PrintAreaLength</returns>
             public Double PickupPrintAreaLength()
             {
-                // The division by 10 is on integers and happens before the conversion to Double.
-                // Example: "04D2" is 1234 and gives 123, not 123.4. Record 0B must have been
-                // present.
+                // The value is in tenths. Example: "04D2" is 1234 and gives 123.4. Record 0B must
+                // have been present.
                 Double length = UInt16.Parse(this.deviceIDValue.STATUS.PRINTAREALEN,
-                    System.Globalization.NumberStyles.HexNumber) / 10;
+                    System.Globalization.NumberStyles.HexNumber) / 10.0;
                 return length;
             }
             /// <summary>
@@ -5028,10 +5027,9 @@ namespace DralaRia.Models.Information
             /// <returns>PrintAreaWidth</returns>
             public Double PickupPrintAreaWidth()
             {
-                // Record 0C is divided by ten in the same integral way. Example: "0064" is 100 and
-                // gives 10.
+                // Record 0C is in tenths in the same way. Example: "0065" is 101 and gives 10.1.
                 Double width = UInt16.Parse(this.deviceIDValue.STATUS.PRINTAREAWID,
-                    System.Globalization.NumberStyles.HexNumber) / 10;
+                    System.Globalization.NumberStyles.HexNumber) / 10.0;
                 return width;
             }
             /// <summary>
@@ -5470,6 +5468,10 @@ namespace DralaRia.Models.Information
                     case "1306":
                     {
                         return ("OR");
+                    }
+                    case "1307":
+                    {
+                        return ("GR");
                     }
                     case "1308":
                     {

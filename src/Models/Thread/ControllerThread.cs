@@ -53,22 +53,29 @@ namespace DralaRia.Models.Thread
         public bool AddPrinter(string id, PrinterThread printer)
         {
             // A duplicate id returns false and leaves both collections unchanged, so IDList and
-            // the dictionary stay in step.
-            if (m_printers.ContainsKey(id) == true)
-                return false;
-            m_idList.Add(id);
-            m_printers.Add(id, printer);
-            return true;
+            // the dictionary stay in step. The loops read the dictionary on other threads, so it
+            // changes only under its lock.
+            lock (m_printers)
+            {
+                if (m_printers.ContainsKey(id) == true)
+                    return false;
+                m_idList.Add(id);
+                m_printers.Add(id, printer);
+                return true;
+            }
         }
         // プリンター破棄
         public virtual bool RemovePrinter(string id)
         {
-            if (m_printers.ContainsKey(id) == false) {
-                return false;
+            lock (m_printers)
+            {
+                if (m_printers.ContainsKey(id) == false) {
+                    return false;
+                }
+                m_idList.Remove(id);
+                m_printers.Remove(id);
+                return true;
             }
-            m_idList.Remove(id);
-            m_printers.Remove(id);
-            return true;
         }
 
         
@@ -91,14 +98,17 @@ namespace DralaRia.Models.Thread
         // ループ
         protected virtual bool RunLoop()
         {
-            foreach(var printer in m_printers.Values)
+            lock (m_printers)
             {
-                if (printer.RequestUpdateDeviceID == true)
+                foreach(var printer in m_printers.Values)
                 {
-                    // A refresh is started only while the slot is empty, so each printer has at
-                    // most one running, and a new one waits until the handler loop frees the slot.
-                    if (printer.m_resultUpdateDeviceID == null)
-                        printer.m_resultUpdateDeviceID = Task.Run(() => { return printer.UpdateDeviceID(); });
+                    if (printer.RequestUpdateDeviceID == true)
+                    {
+                        // A refresh is started only while the slot is empty, so each printer has at
+                        // most one running, and a new one waits until the handler loop frees the slot.
+                        if (printer.m_resultUpdateDeviceID == null)
+                            printer.m_resultUpdateDeviceID = Task.Run(() => { return printer.UpdateDeviceID(); });
+                    }
                 }
             }            
             return true;
@@ -129,12 +139,15 @@ namespace DralaRia.Models.Thread
             {
                 m_connectionIntervalCount = 0;
 
-                foreach (var printer in m_printers.Values)
+                lock (m_printers)
                 {
-                    // Only finished tasks are cleared; a refresh still running keeps its slot.
-                    if (printer.m_resultUpdateDeviceID!=null && printer.m_resultUpdateDeviceID.IsCompleted == true)
+                    foreach (var printer in m_printers.Values)
                     {
-                        printer.m_resultUpdateDeviceID = null;
+                        // Only finished tasks are cleared; a refresh still running keeps its slot.
+                        if (printer.m_resultUpdateDeviceID!=null && printer.m_resultUpdateDeviceID.IsCompleted == true)
+                        {
+                            printer.m_resultUpdateDeviceID = null;
+                        }
                     }
                 }
             }
@@ -182,10 +195,10 @@ namespace DralaRia.Models.Thread
         //機種更新完了チェック
         public bool FinishUpdateDeviceID()
         {
-            // An empty printer list returns true.
+            // An empty printer list returns true, and so does a printer with no refresh held.
             foreach (var printer in m_printers.Values)
             {
-                if (printer.m_resultUpdateDeviceID.IsCompleted == false)
+                if (printer.m_resultUpdateDeviceID != null && printer.m_resultUpdateDeviceID.IsCompleted == false)
                     return false;
             }
             return true;
