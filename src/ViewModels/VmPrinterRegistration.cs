@@ -574,9 +574,11 @@ namespace DralaRia.ViewModels
                 }
             }
             ControllerInfo.Controller.Printers[ID].Nickname = Nickname;
-            ControllerInfo.Controller.Printers[ID].IPAddress = Port;
-            // Apply, unlike OK, also copies the edited values into the list item and writes the
-            // settings to file.
+            // The address is stored as AddPrinter and Connect normalise it.
+            string ipaddress;
+            ControllerInfo.Controller.Printers[ID].IPAddress = IPAddressRemoveZero(Port, out ipaddress) ? ipaddress : Port;
+            // Apply, unlike OK, also copies the model, ink type and port into the list item and
+            // writes the settings to file.
             RegisteredPrinter[ID].Nickname = Nickname;
             RegisteredPrinter[ID].Model = Model;
             RegisteredPrinter[ID].InkType = InkType;
