@@ -1260,7 +1260,7 @@ namespace DralaRia.Models.Information
                 }
             }
 
-            #region IPrinterInfo 메조 구성원
+            #region IPrinterInfo 멤버
             /// <summary>
             /// Pickup MFG
             /// </summary>
@@ -1952,7 +1952,7 @@ namespace DralaRia.Models.Information
                     }
                 }
             }
-            #region IPrinterInfo 메조 구성원
+            #region IPrinterInfo 멤버
             /// <summary>
             /// Pickup MFG
             /// </summary>
@@ -2633,7 +2633,7 @@ namespace DralaRia.Models.Information
                     }
                 }
             }
-            #region IPrinterInfo 메조 구성원
+            #region IPrinterInfo 멤버
             /// <summary>
             /// Pickup MFG
             /// </summary>
@@ -3335,7 +3335,7 @@ namespace DralaRia.Models.Information
                     }
                 }
             }
-            #region IPrinterInfo 메조 구성원
+            #region IPrinterInfo 멤버
             /// <summary>
             /// Pickup MFG
             /// </summary>
@@ -3882,7 +3882,7 @@ namespace DralaRia.Models.Information
                     }
                 }
             }
-            #region IPrinterInfo 메조 구성원
+            #region IPrinterInfo 멤버
             /// <summary>
             /// Pickup MFG
             /// </summary>
@@ -4776,7 +4776,7 @@ namespace DralaRia.Models.Information
                     }
                 }
             }
-            #region IPrinterInfo 메조 구성원
+            #region IPrinterInfo 멤버
             /// <summary>
             /// Pickup MFG
             /// </summary>
@@ -5598,7 +5598,7 @@ namespace DralaRia.Models.Information
                     }
                 }
             }
-            #region IPrinterInfo 메조 구성원
+            #region IPrinterInfo 멤버
             /// <summary>
             /// Pickup MFG
             /// </summary>
