@@ -214,7 +214,7 @@ namespace DralaRia.ViewModels
 
             MessageBoxEx messageBoxEx = new MessageBoxEx();
             messageBoxEx.ImageSource = Application.GetResourceStream(new Uri("./Views/images/RDPSM_aicon.ico", UriKind.Relative)).Stream;
-            messageBoxEx.TextBlock.Inlines.Add(m_ExecutingAssembly.GetName().Name.ToString());
+            messageBoxEx.TextBlock.Inlines.Add(m_ExecutingAssembly.GetName().Name);
             messageBoxEx.TextBlock.Inlines.Add("\n");
             messageBoxEx.TextBlock.Inlines.Add("Version ");
             messageBoxEx.TextBlock.Inlines.Add(m_ExecutingAssembly.GetName().Version.ToString());

@@ -181,7 +181,7 @@ namespace DralaRia.ViewModels
                     UInt16 InkRemain = ControllerInfo.Controller.Printers[ID].PickupInkRemain(slot);
                     // Percentage of capacity: 150 remaining of 600 gives 25. Values are not
                     // clamped, so a remainder above capacity yields more than 100.
-                    InkInfo[slot].InkRemain = (double)InkRemain / (double)InkCapacity * 100;
+                    InkInfo[slot].InkRemain = (double)InkRemain / InkCapacity * 100;
                     InkInfo[slot].IsError = false;
                 }
             }

@@ -162,7 +162,7 @@ namespace DralaRia.ViewModels
 			}
 			
 			// Index 0 turns status text on, and every other index turns it off.
-			VmSimpleMonitor.VMSimpleMonitor.EnableStateCharacterDisplay = StateCharacterDisplay == 0 ? true: false;
+			VmSimpleMonitor.VMSimpleMonitor.EnableStateCharacterDisplay = StateCharacterDisplay == 0;
 
 			switch (NicknameFontSizeIndex)
 			{
@@ -185,7 +185,7 @@ namespace DralaRia.ViewModels
 			}
 
 			// Index 0 turns grey-out on.
-			VmSimpleMonitor.VMSimpleMonitor.GrayOutEnable = DisconnectGrayOut == 0 ? true : false;
+			VmSimpleMonitor.VMSimpleMonitor.GrayOutEnable = DisconnectGrayOut == 0;
 
 			// Never adds ids to the monitor's dictionary; it only overwrites entries that already
 			// exist.
@@ -234,7 +234,7 @@ namespace DralaRia.ViewModels
 		/// </summary>
 		public bool DisableResizeFontSize
 		{
-			get { return StateCharacterDisplay == 0 ? true : false; }
+			get { return StateCharacterDisplay == 0; }
 		}
 
 		public int DisconnectGrayOut

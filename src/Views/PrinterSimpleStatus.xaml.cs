@@ -63,7 +63,7 @@ namespace DralaRia.Views
                 VmSimpleMonitor.VMSimpleMonitor.PrinterSimpleMonitor[VmSimpleMonitor.VMSimpleMonitor.IDList[m_number]].DetailStatusDisplay = fWindow;
                 // With an owner set, WPF keeps the detail window above the monitor window and
                 // closes it when that window closes.
-                fWindow.Owner = Window.GetWindow(this); ;
+                fWindow.Owner = Window.GetWindow(this);
                 fWindow.Show();
             }
         }

@@ -13,27 +13,27 @@ namespace DralaRia.Models.Communicate
     /// </summary>
     static internal class SNMP
     {
-        public static readonly byte MAXOID_LEN          = (byte)   128;
+        public static readonly byte MAXOID_LEN          = 128;
 
-        public static readonly byte    ASN_INTEGER          = (byte)   2;
-        public static readonly byte    ASN_OCTET_STR        = (byte)   4;
-        public static readonly byte    ASN_NULL             = (byte)   5;
-        public static readonly byte    ASN_OBJECT_ID        = (byte)   6;
-        public static readonly byte    ASN_SEQUENCE         = (byte)  16;
-        public static readonly byte    ASN_CONSTRUCTOR      = (byte)  32;
-        public static readonly byte    ASN_CONTEXT          = (byte) 128;
-        public static readonly byte    ASN_LONG_LEN         = (byte) 128;
+        public static readonly byte    ASN_INTEGER          = 2;
+        public static readonly byte    ASN_OCTET_STR        = 4;
+        public static readonly byte    ASN_NULL             = 5;
+        public static readonly byte    ASN_OBJECT_ID        = 6;
+        public static readonly byte    ASN_SEQUENCE         = 16;
+        public static readonly byte    ASN_CONSTRUCTOR      = 32;
+        public static readonly byte    ASN_CONTEXT          = 128;
+        public static readonly byte    ASN_LONG_LEN         = 128;
 
-        public static readonly byte    SNMP_PORT            = (byte)  161;
-        public static readonly short    SNMP_MAX_LEN           = (short) 1500;
+        public static readonly byte    SNMP_PORT            = 161;
+        public static readonly short    SNMP_MAX_LEN           = 1500;
 
         // SNMP protocol version
-        public static readonly byte SNMP_VERSION_1                   = (byte) 0;
+        public static readonly byte SNMP_VERSION_1                   = 0;
         /// <summary>
         /// Version field values as sent on the wire: 1 for v2c, 3 for v3.
         /// </summary>
-        public static readonly byte SNMP_VERSION_2                   = (byte) 1;
-        public static readonly byte SNMP_VERSION_3                   = (byte) 3;
+        public static readonly byte SNMP_VERSION_2                   = 1;
+        public static readonly byte SNMP_VERSION_3                   = 3;
 
         // SNMP message type
         public static readonly byte SNMP_MSG_GET                     = Convert.ToByte(ASN_CONTEXT | ASN_CONSTRUCTOR);
@@ -255,7 +255,7 @@ namespace DralaRia.Models.Communicate
             packet[ptr++] = Convert.ToByte(mibLen - 1);
             for (i = 0; i < (mibLen - 1); i++)
             {
-                packet[ptr++] = Convert.ToByte(mibs[i]);
+                packet[ptr++] = mibs[i];
             }
 
             // A Get or GetNext varbind carries NULL in place of a value.

@@ -142,8 +142,8 @@ namespace DralaRia.Models.Communicate
             {
                 return 0;
             }
-            packet[pos++] = (byte)0;
-            packet[pos++] = (byte)0;
+            packet[pos++] = 0;
+            packet[pos++] = 0;
 			
             if(packet.Length < pos + 2)
             {
@@ -194,7 +194,7 @@ namespace DralaRia.Models.Communicate
                 return 0;
             }
             // A zero length byte, the root label, ends the name.
-            packet[pos++] = (byte)0;
+            packet[pos++] = 0;
 
             // Type 255 asks for every record type held under the name.
             int question_type = DNS_TYPE_ALL;

@@ -142,21 +142,21 @@ namespace DralaRia.Models.Information
                 // byte 1 is 0x82, the offset starts at 2, so the next read is at index 5 rather
                 // than 3. Keep the positions, the 0x80 subtractions and the order of these steps
                 // exactly as they are, because changing one step moves every later read.
-                int offset = Convert.ToInt16(this.m_deviceIDPacket[1]) - 0x80;
+                int offset = this.m_deviceIDPacket[1] - 0x80;
                 // No index in this chain can be checked in advance, because each depends on every
                 // earlier sum. A read past the 1024-byte buffer throws IndexOutOfRangeException.
                 // So does a negative index, which a zero byte produces after a 0x80 subtraction (0
                 // - 128 = -128). The catch below turns either case into a false result.
-                offset += Convert.ToInt16(this.m_deviceIDPacket[3 + offset]);
-                offset += Convert.ToInt16(this.m_deviceIDPacket[5 + offset]);
-                offset += Convert.ToInt16(this.m_deviceIDPacket[7 + offset]) - 0x80;
-                offset += Convert.ToInt16(this.m_deviceIDPacket[9 + offset]);
-                offset += Convert.ToInt16(this.m_deviceIDPacket[11 + offset]);
-                offset += Convert.ToInt16(this.m_deviceIDPacket[13 + offset]);
-                offset += Convert.ToInt16(this.m_deviceIDPacket[15 + offset]) - 0x80;
-                offset += Convert.ToInt16(this.m_deviceIDPacket[17 + offset]) - 0x80;
-                offset += Convert.ToInt16(this.m_deviceIDPacket[19 + offset]);
-                offset += Convert.ToInt16(this.m_deviceIDPacket[21 + offset]) - 0x80;
+                offset += this.m_deviceIDPacket[3 + offset];
+                offset += this.m_deviceIDPacket[5 + offset];
+                offset += this.m_deviceIDPacket[7 + offset] - 0x80;
+                offset += this.m_deviceIDPacket[9 + offset];
+                offset += this.m_deviceIDPacket[11 + offset];
+                offset += this.m_deviceIDPacket[13 + offset];
+                offset += this.m_deviceIDPacket[15 + offset] - 0x80;
+                offset += this.m_deviceIDPacket[17 + offset] - 0x80;
+                offset += this.m_deviceIDPacket[19 + offset];
+                offset += this.m_deviceIDPacket[21 + offset] - 0x80;
                 // start is the index of the first device ID character. Example: a summed offset of
                 // 38 puts the text at index 60.
                 int start = 22 + offset;
@@ -571,7 +571,7 @@ namespace DralaRia.Models.Information
             }
             // Returns 0.0 only when no family has been chosen. The family classes have no such
             // fallback and need the length record to be present.
-            return 0.0; ;
+            return 0.0;
         }
         /// <summary>
         /// Pickup PrintAreaWidth

@@ -47,7 +47,7 @@ namespace DralaRia.Models.Thread
         public virtual async Task<bool> UpdateDeviceID()
         {
             // The base version does no work and completes with true.
-            await Task.Delay(0).ConfigureAwait(false); ;
+            await Task.Delay(0).ConfigureAwait(false);
 
             return true;
         }
