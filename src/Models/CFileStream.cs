@@ -52,19 +52,19 @@ namespace DralaRia.Models
                     XDocument doc = XDocument.Load(FilePath);
                     // If SettingList or Printers is missing, the exception is caught and no
                     // printers are loaded, but printers added before a failure stay registered.
-                    foreach (var Printers in doc.Element("SettingList").Element("Printers").Elements("Printer"))
+                    foreach (var PrinterElement in doc.Element("SettingList").Element("Printers").Elements("Printer"))
                     {
-                        string Printer = string.Empty;
+                        string PrinterID = string.Empty;
                         string NickName = string.Empty;
                         string IP = string.Empty;
                         string DomainName = string.Empty;
 
-                        foreach (var Item in Printers.Elements())
+                        foreach (var Item in PrinterElement.Elements())
                         {
                             switch (Item.Name.LocalName)
                             {
                                 case "ID":
-                                    Printer = Item.Value;
+                                    PrinterID = Item.Value;
                                     break;
                                 case "Nickname":
                                     NickName = Item.Value;
@@ -80,15 +80,15 @@ namespace DralaRia.Models
                         }
                         // Characters not allowed in file names are stripped before the ID is
                         // compared, so "A/B:1" is registered as "AB1".
-                        Printer = RemoveFileProhibitedCharacter(Printer);
+                        PrinterID = RemoveFileProhibitedCharacter(PrinterID);
 
                         // An entry is skipped if its ID is empty, already registered or has no IP
                         // address, so with duplicate IDs the first one in the file wins.
-                        if (!Printer.Equals(string.Empty)
-                            && !ControllerCommunicate.Controller.IDList.Contains(Printer)
+                        if (!PrinterID.Equals(string.Empty)
+                            && !ControllerCommunicate.Controller.IDList.Contains(PrinterID)
                             && !IP.Equals(string.Empty))
                         {
-                            ControllerCommunicate.Controller.AddPrinter(Printer, NickName, IP, DomainName);
+                            ControllerCommunicate.Controller.AddPrinter(PrinterID, NickName, IP, DomainName);
                         }
 
                     }
@@ -150,21 +150,21 @@ namespace DralaRia.Models
                 }
 
                 //プリンタ列挙数
-                foreach (var Printers in doc.Element("SettingList").Element("Printers").Elements("Printer"))
+                foreach (var PrinterElement in doc.Element("SettingList").Element("Printers").Elements("Printer"))
                 {
                     string PrinterID = string.Empty;
                     // A printer without a ShowEnable element stays visible.
                     bool PrinterShowState = true;
                     //プリンタID
-                    foreach (var Printer in Printers.Elements())
+                    foreach (var Item in PrinterElement.Elements())
                     {
-                        switch (Printer.Name.LocalName)
+                        switch (Item.Name.LocalName)
                         {
                             case "ID":
-                                PrinterID = Printer.Value;
+                                PrinterID = Item.Value;
                                 break;
                             case "ShowEnable":
-                                PrinterShowState = bool.Parse(Printer.Value);
+                                PrinterShowState = bool.Parse(Item.Value);
                                 break;
                             default: break;
                         }
@@ -172,12 +172,11 @@ namespace DralaRia.Models
                     // The ID is stripped the same way as in LoadPrinterList so that it matches the
                     // registered ID.
                     PrinterID = RemoveFileProhibitedCharacter(PrinterID);
-                    bool Enable = PrinterShowState;
                     if (ControllerCommunicate.Controller.IDList.Contains(PrinterID))
                     {
                         // Every ID in IDList is expected to have an entry in PrinterSimpleMonitor.
                         VMSimpleMonitor.PrinterSimpleMonitor[PrinterID].IsViewSimpleStatus
-                        = Enable;
+                        = PrinterShowState;
                     }
                 }
             }

@@ -137,7 +137,7 @@ namespace DralaRia.Models.Communicate
             byte[] mibs = new byte[1024]; 
             string[] sMIB = mibstring.Split('.');
             int mibLen = sMIB.Length;
-            int ll = 0;
+            int mibPos = 0;
             int subLen = mibLen;
             int i ;
             int j;
@@ -151,12 +151,12 @@ namespace DralaRia.Models.Communicate
                 if (i == 0)
                 {
                     // The first two parts share one byte as 40*X+Y, so "1.3" becomes 43.
-                    mibs[ll] = Convert.ToByte(val);
-                    mibs[ll] *= 40;
+                    mibs[mibPos] = Convert.ToByte(val);
+                    mibs[mibPos] *= 40;
                 }
                 else if (i == 1)
                 {
-                    mibs[ll++] += Convert.ToByte(val);
+                    mibs[mibPos++] += Convert.ToByte(val);
                 }
                 else
                 {
@@ -164,25 +164,25 @@ namespace DralaRia.Models.Communicate
                     // byte but the last. 311 becomes 0x82 0x37.
                     const int k = 8;
                     var tmp = new Byte[k];
-                    int ttmpIndex = 0;
+                    int tmpIndex = 0;
                     do
                     {
-                        tmp[ttmpIndex++] = Convert.ToByte(val % 128);
+                        tmp[tmpIndex++] = Convert.ToByte(val % 128);
                         val /= 128;
                     } while (val > 0);
 
-                    for (j = ttmpIndex - 1; j >= 0; j--)
+                    for (j = tmpIndex - 1; j >= 0; j--)
                     {
-                        mibs[ll] = tmp[j];
+                        mibs[mibPos] = tmp[j];
                         if (j != 0)
                         {
-                            mibs[ll] |= 0x80;
+                            mibs[mibPos] |= 0x80;
                             // mibLen starts as the part count and grows by one per extra byte, so
                             // mibLen - 1 is the encoded OID length. "1.3.6.1.2.1.1.1.0" gives 9 -
                             // 1 = 8 bytes.
                             mibLen++;
                         }
-                        ll++;
+                        mibPos++;
                     }
                 }
             }
@@ -206,11 +206,11 @@ namespace DralaRia.Models.Communicate
             packet[ptr++] = ASN_OCTET_STR;
             // The length is the character count, which equals the byte count only for ASCII text.
             packet[ptr++] = Convert.ToByte(communityLen);
-            byte[] tmp2 = Encoding.ASCII.GetBytes(community);
+            byte[] communityBytes = Encoding.ASCII.GetBytes(community);
 
-            for (i = 0; i < tmp2.Length; i++)
+            for (i = 0; i < communityBytes.Length; i++)
             {
-                packet[ptr++] = tmp2[i];
+                packet[ptr++] = communityBytes[i];
             }
 
             // Any request other than "get" is sent as GetNext.
@@ -228,13 +228,13 @@ namespace DralaRia.Models.Communicate
 
             // The process ID serves as the request ID, so every request from one process carries
             // the same ID.
-            var rnd = (UInt32)(Process.GetCurrentProcess().Id);
+            var requestId = (UInt32)(Process.GetCurrentProcess().Id);
             packet[ptr++] = ASN_INTEGER;
             packet[ptr++] = 4;
-            packet[ptr++] = (byte)(rnd >> 24 & 255);
-            packet[ptr++] = (byte)(rnd >> 16 & 255);
-            packet[ptr++] = (byte)(rnd >> 8 & 255);
-            packet[ptr++] = (byte)(rnd & 255);
+            packet[ptr++] = (byte)(requestId >> 24 & 255);
+            packet[ptr++] = (byte)(requestId >> 16 & 255);
+            packet[ptr++] = (byte)(requestId >> 8 & 255);
+            packet[ptr++] = (byte)(requestId & 255);
 
             // Error-status and error-index are always 0 in a request.
             packet[ptr++] = ASN_INTEGER;

@@ -748,12 +748,12 @@ namespace DralaRia.Models.Communicate
         /// </summary>
         public class RDGmDNSRecord
         {
-            public RDGmDNSRecord(DNSRecordItemHolder itemHodler)
+            public RDGmDNSRecord(DNSRecordItemHolder itemHolder)
             {
                 this.enable = false;
                 this.ip_address = null;
 
-                foreach(DNSRecordItemBase item in itemHodler.ItemList)
+                foreach(DNSRecordItemBase item in itemHolder.ItemList)
                 {
                     if(item is DNSARecordItem)
                     {
@@ -811,7 +811,6 @@ namespace DralaRia.Models.Communicate
             // A receive timeout makes Receive throw a SocketException, which ends the receive task
             // through its catch.
             receiver.Client.SetSocketOption(SocketOptionLevel.Socket, SocketOptionName.ReceiveTimeout, 2000);
-            IPEndPoint mDNSEndpoint = new IPEndPoint(MDNS_ADDRESS_Ipv4, mDNS.MDNS_PORT);
 
             System.Collections.Generic.List<UdpClient> senders = new System.Collections.Generic.List<UdpClient>();
             NetworkInterface[] Interfaces = NetworkInterface.GetAllNetworkInterfaces();
@@ -902,7 +901,7 @@ namespace DralaRia.Models.Communicate
                 {
                     try
                     {
-                        sender.Send(adapter_packet, mDNSlen, mDNSEndpoint);//パケット送信
+                        sender.Send(adapter_packet, mDNSlen, MdnsEndpointIpv4);//パケット送信
                     }
                     catch(System.Net.Sockets.SocketException)
                     {
