@@ -180,16 +180,16 @@ namespace DralaRia.ViewModels
 
         void PrinterSetting()
         {
-            foreach (VmSimpleMonitor.VmPrinterSimpleMonitor VSimpleMonitor in VmSimpleMonitor.VMSimpleMonitor.PrinterSimpleMonitor.Values)
+            foreach (VmSimpleMonitor.VmPrinterSimpleMonitor printerMonitor in VmSimpleMonitor.VMSimpleMonitor.PrinterSimpleMonitor.Values)
             {
-                if (VSimpleMonitor.IsDisplayDetailStatus)
+                if (printerMonitor.IsDisplayDetailStatus)
                 {
-                    VSimpleMonitor.DetailStatusDisplay.Close();
+                    printerMonitor.DetailStatusDisplay.Close();
                 }
             }
 
-            var Print = new PrinterSetting();
-            Print.ShowDialog();
+            var printerSetting = new PrinterSetting();
+            printerSetting.ShowDialog();
             ControllerInfo.Controller.SimpleMonitorRedraw = true;
             CFileStream.SaveSettings(false);
         }
@@ -210,20 +210,20 @@ namespace DralaRia.ViewModels
 
         void AssemblyInformationShow()
         {
-            Assembly m_ExecutingAssembly = Assembly.GetExecutingAssembly();//自プログラムのアセンブリ情報
+            Assembly executingAssembly = Assembly.GetExecutingAssembly();//自プログラムのアセンブリ情報
 
             MessageBoxEx messageBoxEx = new MessageBoxEx();
             messageBoxEx.ImageSource = Application.GetResourceStream(new Uri("./Views/images/RDPSM_aicon.ico", UriKind.Relative)).Stream;
-            messageBoxEx.TextBlock.Inlines.Add(m_ExecutingAssembly.GetName().Name);
+            messageBoxEx.TextBlock.Inlines.Add(executingAssembly.GetName().Name);
             messageBoxEx.TextBlock.Inlines.Add("\n");
             messageBoxEx.TextBlock.Inlines.Add("Version ");
-            messageBoxEx.TextBlock.Inlines.Add(m_ExecutingAssembly.GetName().Version.ToString());
+            messageBoxEx.TextBlock.Inlines.Add(executingAssembly.GetName().Version.ToString());
             messageBoxEx.TextBlock.Inlines.Add("\n");
 
-            Assembly m_EntryAssembly = Assembly.GetEntryAssembly();
+            Assembly entryAssembly = Assembly.GetEntryAssembly();
 
             //AssemblyCopyrightAttribute取得
-            var Copyright = (AssemblyCopyrightAttribute[])m_EntryAssembly.GetCustomAttributes(typeof(AssemblyCopyrightAttribute), false);
+            var Copyright = (AssemblyCopyrightAttribute[])entryAssembly.GetCustomAttributes(typeof(AssemblyCopyrightAttribute), false);
             messageBoxEx.TextBlock.Inlines.Add(Copyright[0].Copyright);
             messageBoxEx.Button = MessageBoxButton.OK;
             messageBoxEx.ShowDialog();

@@ -743,16 +743,16 @@ namespace DralaRia.ViewModels
             Status = Properties.Resources.UnConfirmed;
             // Hiding the placeholder also sets Apply to the OK state, which is already off after
             // Port was cleared.
-            NewPrinterList.IsVisible = false;
+            NewPrinterItem.IsVisible = false;
             // A page closed in new-printer mode with no printer registered keeps the placeholder.
-            if (!PrinterList.Contains(NewPrinterList))
+            if (!PrinterList.Contains(NewPrinterItem))
             {
-                PrinterList.Add(NewPrinterList);
+                PrinterList.Add(NewPrinterItem);
             }
             // SelectingPrinter still holds the previous ID at this point, so this selection goes
             // through ChangeSelectPrinter's pending-new branch and deselects the old item.
             // SelectingPrinter is cleared only afterwards.
-            NewPrinterList.IsSelected = true;
+            NewPrinterItem.IsSelected = true;
             SelectingPrinter = string.Empty;
         }
         /// <summary>
@@ -781,8 +781,8 @@ namespace DralaRia.ViewModels
             else
             {
                 IsNewPrinter = false;
-                NewPrinterList.IsSelected = false;
-                PrinterList.Remove(NewPrinterList);
+                NewPrinterItem.IsSelected = false;
+                PrinterList.Remove(NewPrinterItem);
             }
 
             // プリンター設定パネルでプリンターを削除した時に。
@@ -857,7 +857,7 @@ namespace DralaRia.ViewModels
             // OK.
             RegisteredPrinter[ID].IsSelected = true;
             SelectingPrinter = ID;
-            PrinterList.Remove(NewPrinterList);
+            PrinterList.Remove(NewPrinterItem);
             PrinterList.Add(RegisteredPrinter[ID]);
 
             return (int)ECommand.SUCCESSFUL;
@@ -887,7 +887,7 @@ namespace DralaRia.ViewModels
                     }
                 }
                 // データ上の選択状態の削除
-                NewPrinterList.IsSelected = false;
+                NewPrinterItem.IsSelected = false;
 
                 // 選択プリンターを切り替え
                 SelectingPrinter = id;
@@ -1031,7 +1031,7 @@ namespace DralaRia.ViewModels
         // OK確認
         private bool m_bOKEnable = false;
         // 新規プリンター登録用情報
-        public VmRegisteredPrinter NewPrinterList = new VmRegisteredPrinter("New Printer ID", "New Printer", "----", "----", "----", false);
+        public VmRegisteredPrinter NewPrinterItem = new VmRegisteredPrinter("New Printer ID", "New Printer", "----", "----", "----", false);
 
         private ViewModelCommand m_newPrinterCommand;
         private ViewModelCommand m_removePrinterCommand;

@@ -9,7 +9,7 @@ using DralaRia.Models;
 namespace DralaRia.Views
 {
     /// <summary>
-    /// MainWindow.xaml The interaction logic of
+    /// MainWindow.xaml の相互作用ロジック
     /// </summary>
     public partial class MainWindow : Window
     {
@@ -20,7 +20,7 @@ namespace DralaRia.Views
         {
             InitializeComponent();
 
-            // Ini Viewmodel associated with the correspondence
+            // Associate the view model
             DataContext = VmMainWindow.VMMainWindow;
 
             // Start control thread
