@@ -99,7 +99,6 @@ namespace DralaRia.ViewModels
             m_updateTime = string.Empty;
             m_status = string.Empty;
             m_statusImage = "./images/StatusIcon/NotConnect.png";
-            InkInfo = new List<VmInkInformation>();
 
             // ID must be set before the listener and the lookups below, which all index the
             // controller's tables by it.
@@ -123,14 +122,24 @@ namespace DralaRia.ViewModels
             SerialNumber = ControllerInfo.Controller.Printers[ID].PickupSID();
             // Slot count is read here, and again with the model in UpdateStatus. InkInfo gets
             // exactly one entry per slot, and UpdateStatus relies on that to index InkInfo by slot.
-            SlotNum = ControllerInfo.Controller.Printers[ID].PickupSlotNum();
-
-            for (int slot = 0; slot < SlotNum; slot++)
-            {
-                InkInfo.Add(new VmInkInformation(ControllerInfo.Controller.Printers[ID].PickupInkColor(slot)));
-            }
+            InkInfo = NewInkInfo();
+            SlotNum = InkInfo.Count;
             // Fills state, time and ink levels at once instead of waiting for the first update.
             UpdateStatus();
+        }
+
+        /// <summary>
+        /// One ink entry per slot the printer reports, coloured by its cartridge.
+        /// </summary>
+        private List<VmInkInformation> NewInkInfo()
+        {
+            var inkInfo = new List<VmInkInformation>();
+            int slotNum = ControllerInfo.Controller.Printers[ID].PickupSlotNum();
+            for (int slot = 0; slot < slotNum; slot++)
+            {
+                inkInfo.Add(new VmInkInformation(ControllerInfo.Controller.Printers[ID].PickupInkColor(slot)));
+            }
+            return inkInfo;
         }
 
         private void UpdateStatus()
@@ -149,13 +158,8 @@ namespace DralaRia.ViewModels
                 SerialNumber = ControllerInfo.Controller.Printers[ID].PickupSID();
                 // The slot count comes with the model, so the ink slots are built again here, in a
                 // new list that the view is told to show.
-                var inkInfo = new List<VmInkInformation>();
-                for (int slot = 0; slot < ControllerInfo.Controller.Printers[ID].PickupSlotNum(); slot++)
-                {
-                    inkInfo.Add(new VmInkInformation(ControllerInfo.Controller.Printers[ID].PickupInkColor(slot)));
-                }
-                InkInfo = inkInfo;
-                SlotNum = inkInfo.Count;
+                InkInfo = NewInkInfo();
+                SlotNum = InkInfo.Count;
                 RaisePropertyChanged(() => InkInfo);
             }
             // Resets the flag so the updater can raise it again for the next refresh.
